@@ -149,6 +149,7 @@ namespace dePMD85
             }
             abort = false;
             pipeServer = new Thread(pipeServerThread);
+            pipeServer.IsBackground = true;
             pipeServer.Start();
             ProcessStartInfo psi = new ProcessStartInfo();
 
@@ -259,7 +260,7 @@ namespace dePMD85
         /// the UI, so every pipe write happens on this thread.
         /// </summary>
         protected void pipeServerThread() {
-            using (NamedPipeServerStream pipe = new NamedPipeServerStream("PMD85DebugPipe", PipeDirection.InOut, 1, PipeTransmissionMode.Message, PipeOptions.Asynchronous))
+            using (NamedPipeServerStream pipe = new NamedPipeServerStream("PMD85DebugPipe", PipeDirection.InOut, 1, PipeTransmissionMode.Byte, PipeOptions.Asynchronous))
             {
                 pipe.WaitForConnection();
                 while (!abort) {
