@@ -19,9 +19,8 @@ public class JobTests
         using (var s = new Session()) {
             s.pause(Session.registers(0x0005));
             Assert.Equal("#0005", s.control<TextBox>("hexBoxPC").Text);
-            Session.waitFor(() => File.Exists(Session.argsFile) && File.ReadAllText(Session.argsFile).Contains("-debug"));
             string args = string.Join(" ", Environment.GetCommandLineArgs().Skip(1));
-            Assert.EndsWith(" -debug " + args, File.ReadAllText(Session.argsFile).TrimEnd());
+            Assert.Equal("-debug " + args, string.Join(" ", Session.emulatorArgs().Skip(1)));
         }
     }
 
@@ -41,12 +40,13 @@ public class JobTests
         form.Show();
         Session.waitFor(() => form.IsDisposed);
         timer.Dispose();
-        Assert.Equal("Chyba", caption);
         // The pipe thread still waits for a connection; the process ends only if it is a
         // background thread.
         var pipeThread = (Thread)typeof(Debugger).GetField("pipeServer", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form.debugger);
-        Assert.True(pipeThread.IsBackground);
+        bool background = pipeThread.IsBackground;
         form.debugger.stop();
+        Assert.Equal("Chyba", caption);
+        Assert.True(background);
     }
 
     [Fact]
@@ -182,13 +182,11 @@ public class JobTests
     [Fact]
     public void emulatorEndClosesWindowAndWindowCloseEndsEmulator() {
         using (var s = new Session()) {
-            Session.waitFor(() => File.Exists(Session.argsFile) && File.ReadAllText(Session.argsFile).Contains("-debug"));
-            Process.GetProcessById(int.Parse(File.ReadAllText(Session.argsFile).Split(' ')[0])).Kill();
+            Process.GetProcessById(int.Parse(Session.emulatorArgs()[0])).Kill();
             Session.waitFor(() => s.form.IsDisposed);
         }
         using (var s = new Session()) {
-            Session.waitFor(() => File.Exists(Session.argsFile) && File.ReadAllText(Session.argsFile).Contains("-debug"));
-            var emulator = Process.GetProcessById(int.Parse(File.ReadAllText(Session.argsFile).Split(' ')[0]));
+            var emulator = Process.GetProcessById(int.Parse(Session.emulatorArgs()[0]));
             s.form.Close();
             Assert.True(emulator.WaitForExit(5000));
         }

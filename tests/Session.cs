@@ -102,6 +102,14 @@ class Session : IDisposable
         return message.Result;
     }
 
+    /// <summary>
+    /// The emulator script's pid, then its arguments, once it has written them.
+    /// </summary>
+    public static string[] emulatorArgs() {
+        waitFor(() => File.Exists(argsFile) && File.ReadAllText(argsFile).Contains("-debug"));
+        return File.ReadAllText(argsFile).TrimEnd().Split(' ');
+    }
+
     public static void waitFor(Func<bool> condition) {
         for (int i = 0; i < 500 && !condition(); i++) {
             Application.DoEvents();
