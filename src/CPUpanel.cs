@@ -179,7 +179,7 @@ namespace dePMD85 {
 			for(int i=-6; i<7; i++)
 				lbStack.Items.Add("#" + string.Format(
 					"{0:X4}: {1:X4}",
-					d.cpu.SP + 2*i,
+					(d.cpu.SP + 2*i) & 0xffff,
 					(d.readMemory(d.cpu.SP + 2*i + 1) * 256 + d.readMemory(d.cpu.SP + 2*i))));
 			lbStack.EndUpdate();
 			updateIF();
@@ -226,7 +226,7 @@ namespace dePMD85 {
 			else {
 				if(e.KeyChar == '\r') {
 					e.KeyChar = '\0';
-					hexEdit.Focus();
+					hexEdit.Select();
 					e.Handled = true;
 					}
 				else {
@@ -341,9 +341,13 @@ namespace dePMD85 {
 				else value = int.Parse(txt);
 				}
 			catch(Exception) {
-				// Parse failure restores the previous text, but value stays 0 and is still applied
-				// to the register below.
-				s.Undo();
+				// Parse failure keeps the old value: update() shows the registers again, and the
+				// address box goes back to the hex editor's address.
+				if(s != heAddressBox) {
+					update();
+					return;
+					}
+				value = hexEditor.Address;
 				}
 			// Values are clamped to 16 bits. A accepts the same range but keeps only the low byte.
 			if(value > 65535) value = 65535;

@@ -67,6 +67,8 @@ public class JobTests
             var stack = s.control<ListBox>("lbStack");
             Assert.Equal(13, stack.Items.Count);
             Assert.Equal("#4000: 0008", stack.Items[6]);
+            s.pause(Session.registers(0x0005, sp: 0));
+            Assert.Equal("#FFF4: 0000", stack.Items[0]);
             var time = s.control<Label>("labelElapsed");
             Assert.Equal("ΔT: 2048 (1.00 ms) | T: 2048 (1.00 ms)", time.Text);
             Session.raise(time, "OnClick", EventArgs.Empty);
@@ -105,12 +107,12 @@ public class JobTests
         using (var s = new Session()) {
             s.pause(Session.registers(0x0005));
             var hl = s.control<TextBox>("hexBoxHL");
+            hl.Select();
             hl.SelectionStart = 0;
-            foreach (char c in "xabcd") {
+            foreach (char c in "xabcd\r") {
                 Session.raise(hl, "OnKeyPress", new KeyPressEventArgs(c));
             }
             Assert.Equal("#ABCD", hl.Text);
-            Session.raise(hl, "OnLeave", EventArgs.Empty);
             Session.raise(s.control<Label>("labelPSW"), "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0));
             Session.raise(s.control<Label>("labelIF"), "OnClick", EventArgs.Empty);
             s.debugger.step();
@@ -148,6 +150,10 @@ public class JobTests
             var box = s.control<TextBox>("heAddressBox");
             box.Text = "#0006";
             Session.raise(box, "OnLeave", EventArgs.Empty);
+            Assert.Equal(0x0006, he.Address);
+            box.Text = "";
+            Session.raise(box, "OnLeave", EventArgs.Empty);
+            Assert.Equal("#0006", box.Text);
             Assert.Equal(0x0006, he.Address);
             var pointer = s.control<Button>("buttonJump");
             Assert.Equal("#0010", pointer.Text);

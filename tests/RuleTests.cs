@@ -117,7 +117,7 @@ public class RuleTests
     public void registerBoxParsesHexOrDecimalAndClampsTo16Bits() {
         var panel = new CPUpanel { debugger = new Debugger(null) };
         var box = (TextBox)panel.Controls["hexBoxDE"];
-        foreach (var entry in new[] { Tuple.Create("#00FF", 0xFF), Tuple.Create("300", 300), Tuple.Create("99999", 0xFFFF) }) {
+        foreach (var entry in new[] { Tuple.Create("#00FF", 0xFF), Tuple.Create("300", 300), Tuple.Create("99999", 0xFFFF), Tuple.Create("", 0xFFFF) }) {
             box.Text = entry.Item1;
             Session.raise(box, "OnLeave", EventArgs.Empty);
             Assert.Equal(entry.Item2, panel.debugger.cpu.DE);
