@@ -93,11 +93,13 @@ namespace dePMD85 {
 				string dis = Disasm80.getInstructionName(rm[c], rm[c+1], rm[c+2], out ol);
 				string pu = rm[c].ToString("X2");
 				int absoluteAddr = asmOrigin - 32 + c;
-				// When a decoded instruction would straddle the PC, it is cut short to DB bytes
-				// ending just before the PC. This makes the PC itself start a row. For example, a
-				// 3-byte instruction at PC-1 becomes "DB xx" with ol = 1.
-				if(absoluteAddr < d.cpu.PC && absoluteAddr + ol > d.cpu.PC) {
-					int nb = d.cpu.PC - absoluteAddr;
+				// When a decoded instruction would straddle the PC or the origin, it is cut short to
+				// DB bytes ending just before the nearer of the two ahead of it. This makes both start
+				// a row, also after the wheel moves the origin off the PC. For example, a 3-byte
+				// instruction at PC-1 becomes "DB xx" with ol = 1.
+				int cut = d.cpu.PC > absoluteAddr && (d.cpu.PC < asmOrigin || asmOrigin <= absoluteAddr) ? d.cpu.PC : asmOrigin;
+				if(absoluteAddr < cut && absoluteAddr + ol > cut) {
+					int nb = cut - absoluteAddr;
 					dis = "  DB   " + rm[c].ToString("X2");
 					if(nb > 1) {
 						pu += rm[c+1].ToString("X2");

@@ -69,8 +69,8 @@ namespace dePMD85
 
             byte[] head = new byte[] { (byte)id, (byte)(length & 0xFF), (byte)((length >> 8) & 0xFF), (byte)((length >> 16) & 0xFF), (byte)((length >> 24) & 0xFF) };
 
-            s.WriteAsync(head, 0, 5);
-            s.WriteAsync(data, 0, length);
+            s.Write(head, 0, 5);
+            s.Write(data, 0, length);
         }
     }
 }

@@ -155,13 +155,13 @@ namespace dePMD85
 
             psi = new ProcessStartInfo();
             // The emulator gets "-debug" followed by every argument of this program except
-            // args[0], the executable path.
+            // args[0], the executable path, each quoted so that spaces stay inside it.
             psi.Arguments = "-debug";
 
             var args = Environment.GetCommandLineArgs();
             for (int i = 1; i < args.Length; i++)
             {
-                psi.Arguments += " " + args[i];
+                psi.Arguments += " \"" + args[i] + "\"";
             }
 
             psi.WorkingDirectory = Application.StartupPath;
@@ -183,10 +183,11 @@ namespace dePMD85
                 p.Exited += proccessExited;
                 p.Start();
             }
-            catch
+            catch (Exception e)
             {
-                // If launch fails, p stays null and the pipe thread keeps waiting for a
-                // connection.
+                // Without the emulator there is nothing to debug, as when it is missing.
+                MessageBox.Show("Nelze spustit ePMD85.exe: " + e.Message, "Chyba", MessageBoxButtons.OK);
+                Application.Exit();
                 p = null;
             }
         }
@@ -198,6 +199,9 @@ namespace dePMD85
         /// </summary>
         public void stop() {
             if (p != null && !p.HasExited) {
+                // A killed emulator's exit is not reported, so it can't end a session started
+                // after it.
+                p.Exited -= proccessExited;
                 p.Kill();
                 p = null;
             }
@@ -275,19 +279,20 @@ namespace dePMD85
                             // State and breakpoints go out before the command byte, so the
                             // emulator has them before it resumes.
                             sendState(pipe);
-                            pipe.WriteAsync(new byte[] { 0x01, 0, 0, 0, 0 }, 0, 5);
+                            pipe.Write(new byte[] { 0x01, 0, 0, 0, 0 }, 0, 5);
                         }
                         else if (sendStep) {
                             lastcycles = options.cycles;
                             sendState(pipe);
-                            pipe.WriteAsync(new byte[] { 0x03, 0, 0, 0, 0 }, 0, 5);
+                            pipe.Write(new byte[] { 0x03, 0, 0, 0, 0 }, 0, 5);
                             sendStep = false;
                             romPresent = false;
                         }
                     }
-                    pipe.EndRead(o);
+                    // Zero bytes means the emulator closed the pipe, and nothing more will come.
+                    int n = pipe.EndRead(o);
 
-                    if (abort) {
+                    if (abort || n == 0) {
                         return;
                     }
                     int id = text[0];
@@ -348,8 +353,8 @@ namespace dePMD85
             int length = bpl.Count;
             byte[] head = new byte[] { EMU_BREAKS, (byte)(length & 0xFF), (byte)((length >> 8) & 0xFF), (byte)((length >> 16) & 0xFF), (byte)((length >> 24) & 0xFF) };
 
-            s.WriteAsync(head, 0, 5);
-            s.WriteAsync(bpl.ToArray(), 0, length);
+            s.Write(head, 0, 5);
+            s.Write(bpl.ToArray(), 0, length);
         }
 
 

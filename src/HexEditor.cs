@@ -168,7 +168,7 @@ namespace dePMD85
             }
             e.Graphics.DrawRectangle(Focused ? Pens.White : Pens.DarkGray, 0, 0, ClientSize.Width - 1, ClientSize.Height - 1);
 
-            if (data == null) { return; }
+            if (currentDebugger == null) { return; }
 
 
             using (Brush normTextBrush = new SolidBrush(ForeColor)) {
@@ -326,6 +326,7 @@ namespace dePMD85
                 // In text mode a printable character is written as its ASCII byte.
                 if (textMode && e.KeyChar >= ' ' && e.KeyChar <= '~') {
                     currentDebugger.writeToMemory(Address, (byte)e.KeyChar);
+                    OnMemoryChanged(Address, (byte)e.KeyChar);
                     moveRight();
                     Refresh();
                 }
@@ -350,6 +351,7 @@ namespace dePMD85
                         }
                         // writeToMemory ignores the ROM range, but the cursor still advances.
                         currentDebugger.writeToMemory(Address, b);
+                        OnMemoryChanged(Address, b);
 
                         moveRight();
                         Refresh();

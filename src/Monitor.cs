@@ -1,8 +1,8 @@
 namespace dePMD85
 {
     /// <summary>
-    /// 16 KiB image. Reads are masked to 0x3FFF, so 0x8000 maps to index 0. Writes do not set
-    /// changed, so they are never sent.
+    /// 16 KiB image. Reads and writes are masked to 0x3FFF, so 0x8000 maps to index 0. Writes do
+    /// not set changed, so they are never sent.
     /// </summary>
     public class Monitor : DbgMessage
     {
@@ -17,7 +17,7 @@ namespace dePMD85
                 return data[i & 0x3fff];
             }
             set {
-                data[i] = value;
+                data[i & 0x3fff] = value;
             }
         }
     }

@@ -1,7 +1,7 @@
 namespace dePMD85 {
     /// <summary>
-    /// Full 64 KiB image. Reads wrap with &amp; 0xFFFF. Any write marks the whole block for sending
-    /// on the next run or step.
+    /// Full 64 KiB image. Reads and writes wrap with &amp; 0xFFFF. Any write marks the whole block
+    /// for sending on the next run or step.
     /// </summary>
     public class RAM : DbgMessage {
         public RAM() : base() {
@@ -15,7 +15,7 @@ namespace dePMD85 {
             }
             set {
                 changed = true;
-                data[i] = value;
+                data[i & 0xffff] = value;
             }
         }
     }

@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using Process = System.Diagnostics.Process;
 using System.IO;
 using System.Linq;
@@ -21,7 +22,26 @@ public class JobTests
             Assert.Equal("#0005", s.control<TextBox>("hexBoxPC").Text);
             string args = string.Join(" ", Environment.GetCommandLineArgs().Skip(1));
             Assert.Equal("-debug " + args, string.Join(" ", Session.emulatorArgs().Skip(1)));
+            // Starting again kills the old emulator, whose end must not stop the new session.
+            var old = Process.GetProcessById(int.Parse(Session.emulatorArgs()[0]));
+            File.Delete(Session.argsFile);
+            s.debugger.start();
+            Assert.True(old.WaitForExit(5000));
+            var emulator = Process.GetProcessById(int.Parse(Session.emulatorArgs()[0]));
+            for (int i = 0; i < 50; i++) {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            Assert.False(emulator.HasExited || s.form.IsDisposed);
         }
+        // An argument with a space reaches the emulator as one argument.
+        File.Delete(Session.argsFile);
+        string program = Path.Combine(Application.StartupPath, "my program.bin");
+        var debugger = Process.Start("mono", "\"" + Path.Combine(Application.StartupPath, "dePMD85.exe") + "\" \"" + program + "\"");
+        string[] got = Session.emulatorArgs();
+        debugger.Kill();
+        Process.GetProcessById(int.Parse(got[0])).Kill();
+        Assert.Equal(new[] { "-debug", program }, got.Skip(1));
     }
 
     [Fact]
@@ -86,6 +106,10 @@ public class JobTests
             Assert.Equal("#0005: CD1000 CALL 0010", asm.Items[6]);
             Session.raise(asm, "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, 0, 0, -120));
             Assert.Equal("#0008: 00     NOP", asm.Items[6]);
+            // From here, decoding LXI B,0101 rows from 32 bytes above #00FE runs across #00FE.
+            s.pause(Session.registers(0x0100), Enumerable.Repeat((byte)0x01, 65536).ToArray());
+            Session.raise(asm, "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, 0, 0, 120));
+            Assert.Equal("#00FE: 0101   DB   01, 01", asm.Items[6]);
         }
     }
 
@@ -130,10 +154,13 @@ public class JobTests
         using (var s = new Session()) {
             s.pause(Session.registers(0x0005, bc: 0x0123));
             HexEditor he = s.panel.hexEdit;
+            int changed = 0;
+            he.MemoryChanged += (o, address, value) => changed = address << 8 | value;
             he.setAddress(0x0020);
             Session.raise(he, "OnKeyPress", new KeyPressEventArgs('a'));
             Session.raise(he, "OnKeyPress", new KeyPressEventArgs('B'));
             Assert.Equal(0xAB, s.debugger.ram[0x0020]);
+            Assert.Equal(0x20AB, changed);
             he.setAddress(0x8000);
             Session.raise(he, "OnKeyPress", new KeyPressEventArgs('a'));
             Assert.Equal(0, s.debugger.ram[0x8000]);
@@ -161,6 +188,12 @@ public class JobTests
             Assert.Equal(0x0010, he.Address);
             s.debugger.step();
             Assert.Equal(0xAB, s.read(Debugger.STATE_MEMORY)[0x0020]);
+            // Given only its memory, the editor paints without a debugger.
+            var bare = new HexEditor { Ram = s.debugger.ram };
+            using (var bitmap = new Bitmap(bare.Width, bare.Height))
+            using (var g = Graphics.FromImage(bitmap)) {
+                Session.raise(bare, "OnPaint", new PaintEventArgs(g, bare.ClientRectangle));
+            }
         }
     }
 

@@ -57,6 +57,11 @@ public class RuleTests
         Assert.Equal(Debugger.STATE_CPU, sent.ToArray()[0]);
         sent.Position = 1;
         Assert.Equal(0x1234, BitConverter.ToUInt16(Debugger.loadData(sent), 8));
+        // A write that fails reaches the caller, for the block and for the breakpoint list.
+        var closed = new MemoryStream();
+        closed.Dispose();
+        Assert.Throws<ObjectDisposedException>(() => cpu.sendTo(closed));
+        Assert.Throws<ObjectDisposedException>(() => new Debugger(null).sendState(closed));
         cpu.loadFrom(Debugger.STATE_CPU, framed(new byte[19]));
         sent.SetLength(0);
         cpu.sendTo(sent);
@@ -89,6 +94,11 @@ public class RuleTests
         Assert.Equal(0x33, d.readMemory(0x9000));
         Assert.Equal(0, d.ram[0x8000]);
         Assert.Equal(0x33, d.ram[0x10000 + 0x7FFF]);
+        // Writes wrap the same way as reads.
+        d.monitor[0x8001] = 0x44;
+        d.ram[0x10000 + 0x7FFE] = 0x55;
+        Assert.Equal(0x44, d.readMemory(0x8001));
+        Assert.Equal(0x55, d.readMemory(0x7FFE));
     }
 
     [Fact]

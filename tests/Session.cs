@@ -56,7 +56,7 @@ class Session : IDisposable
 
     public Session() {
         File.Delete(argsFile);
-        File.WriteAllText(emulator, "#!/bin/sh\necho \"$$ $@\" > args\nexec sleep 60\n");
+        File.WriteAllText(emulator, "#!/bin/sh\nprintf '%s\\n' $$ \"$@\" > args\nexec sleep 60\n");
         Process.Start("chmod", "+x " + emulator).WaitForExit();
         form = new MainForm();
         form.Show();
@@ -103,11 +103,11 @@ class Session : IDisposable
     }
 
     /// <summary>
-    /// The emulator script's pid, then its arguments, once it has written them.
+    /// The emulator script's pid, then its arguments, one a line, once it has written them.
     /// </summary>
     public static string[] emulatorArgs() {
         waitFor(() => File.Exists(argsFile) && File.ReadAllText(argsFile).Contains("-debug"));
-        return File.ReadAllText(argsFile).TrimEnd().Split(' ');
+        return File.ReadAllText(argsFile).TrimEnd().Split('\n');
     }
 
     public static void waitFor(Func<bool> condition) {
