@@ -153,7 +153,6 @@ namespace dePMD85
             pipeServer.Start();
             ProcessStartInfo psi = new ProcessStartInfo();
 
-            psi = new ProcessStartInfo();
             // The emulator gets "-debug" followed by every argument of this program except
             // args[0], the executable path, each quoted so that spaces stay inside it.
             psi.Arguments = "-debug";
@@ -180,7 +179,7 @@ namespace dePMD85
                 p = new Process();
                 p.StartInfo = psi;
                 p.EnableRaisingEvents = true;
-                p.Exited += proccessExited;
+                p.Exited += processExited;
                 p.Start();
             }
             catch (Exception e)
@@ -201,7 +200,7 @@ namespace dePMD85
             if (p != null && !p.HasExited) {
                 // A killed emulator's exit is not reported, so it can't end a session started
                 // after it.
-                p.Exited -= proccessExited;
+                p.Exited -= processExited;
                 p.Kill();
                 p = null;
             }
@@ -268,9 +267,9 @@ namespace dePMD85
             {
                 pipe.WaitForConnection();
                 while (!abort) {
-                    byte[] text = new byte[1];
+                    byte[] idByte = new byte[1];
                     readDone = false;
-                    var o = pipe.BeginRead(text, 0, 1, new AsyncCallback(readComplete), null);
+                    var o = pipe.BeginRead(idByte, 0, 1, new AsyncCallback(readComplete), null);
                     while (!readDone && !abort) {
                         if (sendRun) {
                             sendRun = false;
@@ -279,12 +278,12 @@ namespace dePMD85
                             // State and breakpoints go out before the command byte, so the
                             // emulator has them before it resumes.
                             sendState(pipe);
-                            pipe.Write(new byte[] { 0x01, 0, 0, 0, 0 }, 0, 5);
+                            pipe.Write(new byte[] { EMU_RUN, 0, 0, 0, 0 }, 0, 5);
                         }
                         else if (sendStep) {
                             lastcycles = options.cycles;
                             sendState(pipe);
-                            pipe.Write(new byte[] { 0x03, 0, 0, 0, 0 }, 0, 5);
+                            pipe.Write(new byte[] { EMU_STEP, 0, 0, 0, 0 }, 0, 5);
                             sendStep = false;
                             romPresent = false;
                         }
@@ -295,11 +294,11 @@ namespace dePMD85
                     if (abort || n == 0) {
                         return;
                     }
-                    int id = text[0];
+                    int id = idByte[0];
                     // processMessage stores state blocks. Any other message still has a
                     // length-prefixed payload, which loadData reads and drops so the next id byte
                     // lines up.
-                    if (id != -1 && !processMessage(id, pipe)) {
+                    if (!processMessage(id, pipe)) {
                         switch (id) {
                             case EMU_RUN: 
                                 if (subscriber != null) {
@@ -384,7 +383,7 @@ namespace dePMD85
                 return new byte[0];
             }
 
-            using (var buffor = new MemoryStream())
+            using (var buffer = new MemoryStream())
             {
                 var chunk = new byte[Math.Min(length, 65536)];
                 int pos = length;
@@ -393,11 +392,11 @@ namespace dePMD85
                     if (n <= 0) {
                         break;
                     }
-                    buffor.Write(chunk, 0, n);
+                    buffer.Write(chunk, 0, n);
                     pos -= n;
                 }
 
-                return buffor.ToArray();
+                return buffer.ToArray();
             }
         }
 
@@ -458,7 +457,7 @@ namespace dePMD85
         /// <summary>
         /// Exited is raised on a thread-pool thread, not the UI thread.
         /// </summary>
-        protected void proccessExited(object o, EventArgs e) {
+        protected void processExited(object o, EventArgs e) {
             stop();
             if (subscriber != null) { 
                 subscriber.OnDebugExit(); 
