@@ -36,7 +36,7 @@ namespace dePMD85 {
 			buttonBC = new System.Windows.Forms.Button();
 			buttonDE = new System.Windows.Forms.Button();
 			buttonHL = new System.Windows.Forms.Button();
-			button4 = new System.Windows.Forms.Button();
+			buttonSP = new System.Windows.Forms.Button();
 			label3 = new Label();
 			hexBoxA = new System.Windows.Forms.TextBox();
 			labelBC = new System.Windows.Forms.Label();
@@ -247,20 +247,20 @@ namespace dePMD85 {
 			buttonHL.UseVisualStyleBackColor = true;
 			buttonHL.Click += buttonHL_Click;
 			// 
-			// button4
+			// buttonSP
 			// 
-			button4.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-			button4.Font = new System.Drawing.Font("Consolas", 10F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-			button4.ForeColor = System.Drawing.Color.LightSalmon;
-			button4.Location = new System.Drawing.Point(182, 356);
-			button4.Margin = new System.Windows.Forms.Padding(0);
-			button4.Name = "button4";
-			button4.Size = new System.Drawing.Size(38, 23);
-			button4.TabIndex = 6;
-			button4.TabStop = false;
-			button4.Text = "SP";
-			button4.UseVisualStyleBackColor = true;
-			button4.Click += buttonSP_Click;
+			buttonSP.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+			buttonSP.Font = new System.Drawing.Font("Consolas", 10F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
+			buttonSP.ForeColor = System.Drawing.Color.LightSalmon;
+			buttonSP.Location = new System.Drawing.Point(182, 356);
+			buttonSP.Margin = new System.Windows.Forms.Padding(0);
+			buttonSP.Name = "buttonSP";
+			buttonSP.Size = new System.Drawing.Size(38, 23);
+			buttonSP.TabIndex = 6;
+			buttonSP.TabStop = false;
+			buttonSP.Text = "SP";
+			buttonSP.UseVisualStyleBackColor = true;
+			buttonSP.Click += buttonSP_Click;
 			// 
 			// label3
 			// 
@@ -474,7 +474,7 @@ namespace dePMD85 {
 			Controls.Add(labelDE);
 			Controls.Add(labelBC);
 			Controls.Add(buttonJump);
-			Controls.Add(button4);
+			Controls.Add(buttonSP);
 			Controls.Add(buttonHL);
 			Controls.Add(buttonDE);
 			Controls.Add(buttonBC);
@@ -517,7 +517,7 @@ namespace dePMD85 {
 		private System.Windows.Forms.Button buttonBC;
 		private Button buttonDE;
 		private Button buttonHL;
-		private System.Windows.Forms.Button button4;
+		private System.Windows.Forms.Button buttonSP;
 		private Label label3;
 		private System.Windows.Forms.TextBox hexBoxA;
 		private Label labelBC;
