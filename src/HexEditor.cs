@@ -300,7 +300,7 @@ namespace dePMD85
             updateStartline();
             updateAddress();
 
-            Refresh(); ;
+            Refresh();
         }
 
         /// <summary>
