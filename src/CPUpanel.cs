@@ -7,14 +7,13 @@ using System.Diagnostics;
 
 namespace dePMD85 {
 	public partial class CPUpanel : UserControl {
-		public HexEditor hexEdit => he;
+		public HexEditor hexEdit => hexEditor;
 		public Debugger debugger {
 			get => d;
 			// Also passes the debugger to the hex editor, so both views read the same machine.
-			set { d = value; if(he!=null) he.debugger = value; }
+			set { d = value; hexEditor.debugger = value; }
 		}
 		
-		HexEditor he;
 		Debugger d;
 		int[] address = new int[13];
 		int lbStackRow;
@@ -23,8 +22,6 @@ namespace dePMD85 {
 		
 		public CPUpanel() {
 			InitializeComponent();
-			
-			he = (HexEditor)Controls["hexEditor"];
 			
 			lbAsm.MouseWheel += asm_MouseWheel;
 		}
@@ -81,7 +78,7 @@ namespace dePMD85 {
 			List<string> tmplist = new List<string>();
 			int asmcursor = 0;
 			int[] rm = new int[64];
-			List<int> aaddress = new List<int>();
+			List<int> addressList = new List<int>();
 			// Reads 63 bytes centred on asmOrigin, 32 before and 30 after, so decoding can start
 			// well above the origin and resynchronise on instruction boundaries by the time it
 			// reaches the visible rows. rm[63] stays zero.
@@ -91,7 +88,7 @@ namespace dePMD85 {
 			for(int c=0; c<61;) {
 				int ol;
 				string dis = Disasm80.getInstructionName(rm[c], rm[c+1], rm[c+2], out ol);
-				string pu = rm[c].ToString("X2");
+				string bytes = rm[c].ToString("X2");
 				int absoluteAddr = asmOrigin - 32 + c;
 				// When a decoded instruction would straddle the PC or the origin, it is cut short to
 				// DB bytes ending just before the nearer of the two ahead of it. This makes both start
@@ -102,20 +99,20 @@ namespace dePMD85 {
 					int nb = cut - absoluteAddr;
 					dis = "  DB   " + rm[c].ToString("X2");
 					if(nb > 1) {
-						pu += rm[c+1].ToString("X2");
+						bytes += rm[c+1].ToString("X2");
 						dis += ", " + rm[c+1].ToString("X2");
 						}
-					else pu += "  ";
+					else bytes += "  ";
 					ol = nb;
 					}
 				else {
-					if(ol > 1) pu += rm[c+1].ToString("X2"); 
-					else pu += "  ";
-					if(ol > 2) pu += rm[c+2].ToString("X2");
-					else pu += "  ";
+					if(ol > 1) bytes += rm[c+1].ToString("X2"); 
+					else bytes += "  ";
+					if(ol > 2) bytes += rm[c+2].ToString("X2");
+					else bytes += "  ";
 					}
-				tmplist.Add(string.Format("#{0:X4}: {1} {2}", absoluteAddr & 0xffff, pu, dis));
-				aaddress.Add(absoluteAddr);
+				tmplist.Add(string.Format("#{0:X4}: {1} {2}", absoluteAddr & 0xffff, bytes, dis));
+				addressList.Add(absoluteAddr);
 				// Records the row count after the origin row is added, so asmcursor is the
 				// origin's index plus one. Indexing from asmcursor - 7 therefore puts the origin
 				// on row 6 of 13.
@@ -130,7 +127,7 @@ namespace dePMD85 {
 				lbAsm.Items.Add(tmplist[q + asmcursor - 7]);
 				// address[] maps each visible row to its absolute address. Drawing, breakpoint
 				// toggling and wheel scrolling all read it, so it must match the rows exactly.
-				address[q] = aaddress[q + asmcursor - 7];
+				address[q] = addressList[q + asmcursor - 7];
 				}
 			lbAsm.EndUpdate();
 			}
@@ -138,11 +135,11 @@ namespace dePMD85 {
 		string cyclesToTime(uint cycles) {
 			// The clock rate is 2.048 MHz. For example, 2048 cycles gives 1000 μs, which is shown
 			// as "1.00 ms".
-			const float a = 2.048e+6f;
-			float adv = (float)cycles * 1e+6f / a;
-			if(adv < 1e+3f) return string.Format("{0:0.00} μs", adv);
-			else if(adv < 1e+6f) return string.Format("{0:0.00} ms", adv / 1e+3f);
-			else return string.Format("{0:0.00} s", adv / 1e+6f);
+			const float clockRate = 2.048e+6f;
+			float micros = cycles * 1e+6f / clockRate;
+			if(micros < 1e+3f) return string.Format("{0:0.00} μs", micros);
+			else if(micros < 1e+6f) return string.Format("{0:0.00} ms", micros / 1e+3f);
+			else return string.Format("{0:0.00} s", micros / 1e+6f);
 			}
 		
 		void updateTick() {
@@ -282,10 +279,9 @@ namespace dePMD85 {
 						e.Graphics.FillRectangle(r, e.Bounds);
 						}
 					}
-				using(Brush r = new SolidBrush(Color.FromArgb(30, 30, 30))) 
-					e.Graphics.DrawString(s, lbAsm.Font,
-						address[e.Index] >= d.cpu.PC ? d.isRom(descAddress) ? Brushes.DarkGray : Brushes.LightSalmon : Brushes.DimGray,
-						16, e.Index*lbAsm.ItemHeight);
+				e.Graphics.DrawString(s, lbAsm.Font,
+					address[e.Index] >= d.cpu.PC ? d.isRom(descAddress) ? Brushes.DarkGray : Brushes.LightSalmon : Brushes.DimGray,
+					16, e.Index*lbAsm.ItemHeight);
 				// The address is masked because rows near the ends of memory can lie below 0 or
 				// above 0xFFFF.
 				if(d.breakPoints[descAddress & 0xffff]) 
